@@ -1,0 +1,19 @@
+/// <summary>
+/// One shared instance of T, made on first use.
+/// </summary>
+public class Singleton<T> where T : class, new()
+{
+	private static T instance = null;
+
+	public static T I
+	{
+		get
+		{
+			if( instance == null )
+			{
+				instance = new T();
+			}
+			return instance;
+		}
+	}
+}
