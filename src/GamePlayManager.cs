@@ -342,7 +342,7 @@ public class GamePlayManager : MonoBehaviour
 	//MEMO SE設定
 	public void SetFishSE()
 	{
-		GameObject.Find("SoundManager").GetComponent<SoundManager>().SetAudioClip( SoundManager.SOUND_CHANNEL.SE1,StartSE );
+		GameObject.Find("SoundManager").GetComponent<SoundManager>().SetAudioClip( SoundManager.SOUND_CHANNEL.SE1,FishSE );
 	}
 
 	//MEMO SE設定

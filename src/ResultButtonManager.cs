@@ -3,7 +3,20 @@ using System.Collections;
 
 public class ResultButtonManager : MonoBehaviour
 {
+    void Start() {
+        // The run's distance is added to the total once, before the missions are checked.
+        GameObject.Find("ScoreManager").GetComponent<ScoreManager>().Save();
+        MissionData missionData = MissionData.GetInstance();
+        if (missionData.IsClearMission()) {
+            missionData.DisplayClearMission();
+        }
+        new Scene.ResultScene().Initialize(null);
+        GameObject.Find("SceneChange").GetComponent<SceneChangeManager>().Open();
+    }
+
     public void OnClick_ReviewButton() {
+        // レビューのお礼：次のプレイの最初の3回は魚
+        SaveManager.Save("REVIEW", true);
     }
 
     public void OnClick_TwitterButton() {
@@ -25,7 +38,10 @@ public class ResultButtonManager : MonoBehaviour
         texture.ReadPixels(new Rect(0, 0, Screen.width, Screen.height), 0, 0);
         texture.Apply();
         GameObject.Find("Texture").GetComponent<UITexture>().mainTexture = texture;        
-        Singleton<SysemTwitter>.I.PostTweetMedia("te123", texture.EncodeToPNG());
+        if (Singleton<SysemTwitter>.I.PostTweetMedia("te123", texture.EncodeToPNG())) {
+            // シェアのお礼：次のプレイは魚が増える
+            SaveManager.Save("SHARED", true);
+        }
     }
 
 
@@ -42,7 +58,7 @@ public class ResultButtonManager : MonoBehaviour
 
     public void OnClick_TitleButton() {
         Scene.ResultScene.ResultButtonEnable(false);
-        GetComponent<GamePlayManager>().GameState = GamePlayManager.GAME_STATE.TITLE;
+        GameObject.Find("SceneChange").GetComponent<SceneChangeManager>().Close("GamePlay");
     }
 
     public IEnumerator TwitterPost() {

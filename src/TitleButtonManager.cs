@@ -184,6 +184,39 @@ public class TitleButtonManager : MonoBehaviour {
 		}
 	}
 
+	/// <summary>
+	///     録画設定のボタン
+	/// </summary>
+	public void OnClick_RecOnButton() {
+		GameObject.Find ("DornelioController").GetComponent<lobiController> ().setRecFlag(true);
+		GameSettingScene.RecButtonOn("");
+	}
+	public void OnClick_RecOffButton() {
+		GameObject.Find ("DornelioController").GetComponent<lobiController> ().setRecFlag(false);
+		GameSettingScene.RecButtonOff("");
+	}
+	public void OnClick_RecMicOnButton() {
+		GameObject.Find ("DornelioController").GetComponent<lobiController> ().setUseRecMic(true);
+		GameSettingScene.RecButtonOn("Mic");
+	}
+	public void OnClick_RecMicOffButton() {
+		GameObject.Find ("DornelioController").GetComponent<lobiController> ().setUseRecMic(false);
+		GameSettingScene.RecButtonOff("Mic");
+	}
+
+	/// <summary>
+	///     録画設定を保存してオープニングへ
+	/// </summary>
+	public void OnClick_ConfigStartButton() {
+		GameObject.Find ("DornelioController").GetComponent<lobiController> ().save();
+		GameSettingScene.RecButtonRenderController("", false);
+		GameSettingScene.RecButtonRenderController("Mic", false);
+		GameSettingScene.RecButtonRenderController("Camera", false);
+		GameObject.Find("RecConfigPanel").GetComponent<UISprite>().enabled = false;
+		TitleScene.SetTitleRenderObject("ConfigStartButton", false);
+		GetComponent<GamePlayManager>().GameState = GamePlayManager.GAME_STATE.OPENING_ANIMATION;
+	}
+
 
 
 

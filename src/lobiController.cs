@@ -62,7 +62,7 @@ public class lobiController : MonoBehaviour {
 	}
 	//Lobiランキング
 	public void CreateUserAccount (string name) {
-		LobiCoreAPIBridge.SignupWithBaseName("lobiController","CreateUserAccountCallBack",name);
+		LobiCoreAPIBridge.SignupWithBaseName("DornelioController","CreateUserAccountCallBack",name);
 	}
 
 	private void CreateUserAccountCallBack (string message) {
@@ -71,7 +71,7 @@ public class lobiController : MonoBehaviour {
 	}
 	
 	public void SendRanking (string rankingName, int score) {
-		LobiRankingAPIBridge.SendRanking("lobiController", "SendRankingCallBack", rankingName, score);
+		LobiRankingAPIBridge.SendRanking("DornelioController", "SendRankingCallBack", rankingName, score);
 	}
 	
 	private void SendRankingCallBack(string message) {
@@ -79,7 +79,7 @@ public class lobiController : MonoBehaviour {
 	}
 	
 	public void GetRanking (string rankingName) {
-		LobiRankingAPIBridge.GetRanking("lobiController", "GetRankingCallBack", rankingName, LobiRankingAPIBridge.RankingRange.All, LobiRankingAPIBridge.RankingCursorOrigin.Self, 10, 10);
+		LobiRankingAPIBridge.GetRanking("DornelioController", "GetRankingCallBack", rankingName, LobiRankingAPIBridge.RankingRange.All, LobiRankingAPIBridge.RankingCursorOrigin.Self, 10, 10);
 	}
 	
 	private void GetRankingCallBack (string message) {
@@ -87,7 +87,7 @@ public class lobiController : MonoBehaviour {
 	}
 	
 	public void GetRankingList (string rankingName) {
-		LobiRankingAPIBridge.GetRankingList("lobiController", "GetRankingListCallBack", LobiRankingAPIBridge.RankingRange.All);
+		LobiRankingAPIBridge.GetRankingList("DornelioController", "GetRankingListCallBack", LobiRankingAPIBridge.RankingRange.All);
 	}
 	
 	private void GetRankingListCallBack (string message) {
