@@ -17,19 +17,19 @@ using Xunit;
 [assembly: CollectionBehavior (DisableTestParallelization = true)]
 
 public abstract class GameTest : IDisposable {
-	public static Dictionary<string, byte[]> Files = new Dictionary<string, byte[]> ();
-	public static int Requests;
-	static readonly TcpListener listener = Serve ();
+	protected Dictionary<string, byte[]> Files = new Dictionary<string, byte[]> ();
+	protected int Requests;
+	readonly TcpListener listener;
 
 	protected GameTest () {
-		Files.Clear ();
-		Requests = 0;
+		listener = Serve ();
 		Environment.SetEnvironmentVariable ("LOBI_REC_SUPPORTED", null);
 		Environment.SetEnvironmentVariable ("GAME_DATA", Path.Combine (Path.GetTempPath (), "game-test-" + Guid.NewGuid ()));
 		Fresh ();
 	}
 
 	public virtual void Dispose () {
+		listener.Stop ();
 		Assert.Empty (Engine.Errors);
 	}
 
@@ -74,8 +74,9 @@ public abstract class GameTest : IDisposable {
 	protected void Hit (string tag) {
 		Enemy enemy = Get<Enemy> ("EnemyMove");
 		GameObject prefab = tag == "Item" ? enemy.fishPrefab : tag == "Item2" ? enemy.GoldFishPrefab : enemy.bulletPrefab;
-		UnityEngine.Object.Instantiate (prefab, Cat.transform.position, Quaternion.identity);
+		UnityEngine.Object shot = UnityEngine.Object.Instantiate (prefab, Cat.transform.position, Quaternion.identity);
 		Frames (1);
+		UnityEngine.Object.Destroy (shot);
 	}
 
 	protected static T Get<T> (string name) where T : Component {
@@ -105,13 +106,20 @@ public abstract class GameTest : IDisposable {
 	protected static AudioSource BGM { get { return Get<AudioSource> ("BGM"); } }
 	protected static AudioSource SE { get { return Get<AudioSource> ("SE1"); } }
 
-	static TcpListener Serve () {
+	/// <summary>A server of this test's own, so that requests left over from another test do not reach it.</summary>
+	TcpListener Serve () {
 		TcpListener l = new TcpListener (IPAddress.Loopback, 0);
 		l.Start ();
 		HttpClient.DefaultProxy = new WebProxy ("http://127.0.0.1:" + ((IPEndPoint)l.LocalEndpoint).Port);
 		new Thread (() => {
 			while (true) {
-				using (TcpClient client = l.AcceptTcpClient ()) {
+				TcpClient accepted;
+				try {
+					accepted = l.AcceptTcpClient ();
+				} catch (Exception e) when (e is SocketException || e is InvalidOperationException) {
+					return;
+				}
+				using (TcpClient client = accepted) {
 					NetworkStream stream = client.GetStream ();
 					StreamReader reader = new StreamReader (stream);
 					string url = reader.ReadLine ().Split (' ')[1];
@@ -131,7 +139,7 @@ public abstract class GameTest : IDisposable {
 	}
 
 	/// <summary>The two promotion flag files that GamePlayManager.DownLoad asks for.</summary>
-	protected static void Promotion (string amoAd, string gameFeat) {
+	protected void Promotion (string amoAd, string gameFeat) {
 		Files["/ad/002/applipromotion_and_YOUR_AMOAD_ANDROID_GUIDANCE_ID_v1.1.0.txt"] = Encoding.ASCII.GetBytes (amoAd);
 		Files["/ad/002/gamefeat_and_YOUR_GAMEFEAT_ANDROID_MEDIA_ID_v1.1.0.txt"] = Encoding.ASCII.GetBytes (gameFeat);
 	}

@@ -190,7 +190,10 @@ public class JobTests : GameTest {
 		ToStage ();
 		Assert.All (new[] { "Life1", "Dot", "m", "Toy", "Score1", "Score7" }, name => Assert.True (Shown (name), name));
 		Assert.False (Shown ("Life2"));
-		Frames (10);
+		Hit ("Item");
+		Assert.Equal (1, Score.FishNum);
+		Assert.Equal ("FishSE", SE.clip.name);
+		Frames (9);
 		Assert.Equal (2.1f, Score.RunLength, 3);
 		Assert.Equal (new[] { "0", "1", "2" }, new[] { "Score1", "Score2", "Score3" }.Select (Sprite));
 		Engine.Hold (640, 600);
@@ -216,6 +219,10 @@ public class JobTests : GameTest {
 		Assert.Equal ("HitSE", SE.clip.name);
 		Until (() => Manager.GameState == GamePlayManager.GAME_STATE.STAGE_2ND, 70);
 		Assert.Equal (5f, GameObject.Find ("EnemyMove").transform.position.z);
+		Assert.True (Shown ("Life1"));
+		Hit ("Untagged");
+		Assert.Equal (GamePlayManager.GAME_STATE.GAME_OVER, Manager.GameState);
+		Assert.False (Shown ("Life1"));
 	}
 
 	[Fact]
@@ -238,11 +245,13 @@ public class JobTests : GameTest {
 		Hit ("Untagged");
 		Until (() => Engine.Level == "Result");
 		Frames (1);
-		Assert.True (PlayerPrefs.GetFloat ("TOTAL_LENGTH") > 1000f);
+		Assert.Equal (995f + Score.RunLength, PlayerPrefs.GetFloat ("TOTAL_LENGTH"), 3);
 		Assert.True (SaveManager.GetBool ("MISSION_TOTAL_LENGTH_1"));
 		Assert.Equal (0.9f, GameObject.Find ("Mission17").transform.position.y, 3);
 		Assert.Null (GameObject.Find ("Mission01"));
 		Assert.All (new[] { "ReviewButton", "TwitterButton", "LineButton", "LobiButton", "GParaButton", "TitleButton" }, name => Assert.True (Shown (name), name));
+		Tap ("ReviewButton");
+		Assert.True (SaveManager.GetBool ("REVIEW"));
 		Tap ("LobiButton");
 		Assert.True (Logged ("shows the post page: test1, test2, 1, rec_yokeneko_1"));
 		Tap ("TitleButton");
@@ -408,6 +417,7 @@ public class JobTests : GameTest {
 		Launch ();
 		Manager.GameState = GamePlayManager.GAME_STATE.RESULT;
 		Frames (2);
+		Assert.NotNull (GameObject.Find ("Mission01"));
 		Tap ("TwitterButton");
 		Assert.True (Shown ("PopupWindow"));
 		Assert.True (Get<UILabel> ("PinCode").enabled);
