@@ -30,6 +30,7 @@ public abstract class GameTest : IDisposable {
 
 	public virtual void Dispose () {
 		listener.Stop ();
+		Directory.Delete (Application.persistentDataPath, true);
 		Assert.Empty (Engine.Errors);
 	}
 

@@ -232,7 +232,7 @@ public class JobTests : GameTest {
 		Until (() => Manager.GameState == GamePlayManager.GAME_STATE.GAME_OVER, 70);
 		Assert.False (Cat.isMove);
 		Frames (20);
-		Assert.True (Engine.Drawn.Any (d => d.color.a > 0.5f && d.color.r == 0f));
+		Assert.Contains (Engine.Drawn, d => d.color.a > 0.5f && d.color.r == 0f);
 		Assert.True (GameObject.Find ("EnemyMove").transform.position.z < 5f);
 		Until (() => Engine.Level == "Result", 20);
 	}

@@ -128,7 +128,6 @@ namespace UnityEngine {
 	}
 
 	public class Renderer : Component {
-		public bool enabled = true;
 		private Material mat;
 
 		public Material material { get { return mat ?? (mat = new Material ()); } set { mat = value; } }
