@@ -211,7 +211,7 @@ namespace UnityEngine {
 			if (!Live (r.owner.gameObject)) return false;
 			if (r.wait is WaitForSeconds) return (r.left -= Time.deltaTime) <= 0f;
 			// The loop keeps no real time: a frame that meets a request waits for its answer.
-			if (r.wait is WWW) return ((WWW)r.wait).text != null;
+			if (r.wait is WWW) return ((WWW)r.wait).Wait ();
 			return !(r.wait is WaitForEndOfFrame);
 		}
 

@@ -150,6 +150,12 @@ namespace UnityEngine {
 
 		public Texture2D texture { get { return Texture2D.FromPNG (Body ?? new byte[0], "www"); } }
 
+		/// <summary>Blocks until the request has its answer, or has failed.</summary>
+		internal bool Wait () {
+			Task.WaitAny (request);
+			return true;
+		}
+
 		byte[] Body {
 			get {
 				try {
