@@ -197,34 +197,32 @@ namespace UnityEngine {
 
 	/// <summary>Plays the movement that the level gives a trigger: offsets from where it starts.</summary>
 	public class Animator : Behaviour {
-		private Dictionary<string, Vector3[]> motions = new Dictionary<string, Vector3[]> ();
-		private Dictionary<string, float> lengths = new Dictionary<string, float> ();
-		private string playing;
+		private Dictionary<string, (float seconds, Vector3[] offsets)> motions = new Dictionary<string, (float, Vector3[])> ();
+		private (float seconds, Vector3[] offsets)? playing;
 		private Vector3 from;
 		private float time;
 
 		public void SetMotion (string trigger, float seconds, params Vector3[] offsets) {
-			motions[trigger] = offsets;
-			lengths[trigger] = seconds;
+			motions[trigger] = (seconds, offsets);
 		}
 
 		public void SetTrigger (string trigger) {
 			Engine.Log ("[Animator] " + gameObject.name + ": " + trigger);
 			if (!motions.ContainsKey (trigger)) return;
-			playing = trigger;
+			playing = motions[trigger];
 			from = transform.position;
 			time = 0f;
 		}
 
 		void Update () {
 			if (playing == null) return;
-			Vector3[] keys = motions[playing];
+			Vector3[] keys = playing.Value.offsets;
 			time += Time.deltaTime;
-			float t = Math.Min (time / lengths[playing], 1f) * keys.Length;
+			float t = Math.Min (time / playing.Value.seconds, 1f) * keys.Length;
 			int k = Math.Min ((int)t, keys.Length - 1);
 			Vector3 a = k == 0 ? new Vector3 () : keys[k - 1];
 			transform.position = from + a + (keys[k] - a) * (t - k);
-			if (time >= lengths[playing]) playing = null;
+			if (time >= playing.Value.seconds) playing = null;
 		}
 	}
 
