@@ -7,9 +7,7 @@ public class ResultButtonManager : MonoBehaviour
         // The run's distance is added to the total once, before the missions are checked.
         GameObject.Find("ScoreManager").GetComponent<ScoreManager>().Save();
         MissionData missionData = MissionData.GetInstance();
-        if (missionData.IsClearMission()) {
-            missionData.DisplayClearMission();
-        }
+        missionData.DisplayClearMission();
         new Scene.ResultScene().Initialize(null);
         GameObject.Find("SceneChange").GetComponent<SceneChangeManager>().Open();
     }

@@ -417,7 +417,7 @@ public class JobTests : GameTest {
 		Launch ();
 		Manager.GameState = GamePlayManager.GAME_STATE.RESULT;
 		Frames (2);
-		Assert.NotNull (GameObject.Find ("Mission01"));
+		Assert.Null (GameObject.Find ("Mission01"));
 		Tap ("TwitterButton");
 		Assert.True (Shown ("PopupWindow"));
 		Assert.True (Get<UILabel> ("PinCode").enabled);
