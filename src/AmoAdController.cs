@@ -40,7 +40,7 @@ public class AmoAdController : MonoBehaviour {
 			return;
 		}
 		// This pass reads only the first touch and queues the next state; buttonStatus itself
-		// changes in the loop below.
+		// changes in the loop below, except when CANCEL goes back to UP.
 		switch (buttonStatus) {
 		case BUTTON_STATUS.UP:
 				
@@ -71,15 +71,15 @@ public class AmoAdController : MonoBehaviour {
 				}
 			break;
 			case BUTTON_STATUS.CANCEL:
-			buttonStatusNext = BUTTON_STATUS.UP;
+			buttonStatus = BUTTON_STATUS.UP;
 			break;
 			case BUTTON_STATUS.END:
 			buttonStatusNext = BUTTON_STATUS.UP;
 			break;
 		}
 		// Applies queued transitions until none remain, so each state's action runs once, on the
-		// frame it is entered. UP is entered a frame after both END and CANCEL, and entering it
-		// fires the AMoAd trigger.
+		// frame it is entered. UP is entered this way a frame after END, and entering it fires the
+		// AMoAd trigger; CANCEL goes back to UP above without it.
 		while (buttonStatusNext != BUTTON_STATUS.NONE) {
 			buttonStatus = buttonStatusNext;
 			buttonStatusNext = BUTTON_STATUS.NONE;
@@ -111,7 +111,10 @@ public class AmoAdController : MonoBehaviour {
 		// message[1] is used as the image URL, so the comma-separated message from buttonReady
 		// needs at least two fields.
 		request = new WWW (message [1].ToString());
-		yield return new WaitForSeconds (5);
+		yield return request;
+		if (request.error != null) {
+			yield break;
+		}
 		guiTexture.texture = request.texture;			
 		// Reduces to texture.width - Screen.width; a 200 px texture on a 640 px screen gives -440.
 		// The height line works the same way.

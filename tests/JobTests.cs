@@ -114,9 +114,12 @@ public class JobTests : GameTest {
 	public void AmoAdImageButton_LoadsImageAndTapFiresTrigger () {
 		Files["/banner.png"] = new Texture2D (200, 100).EncodeToPNG ();
 		Launch ();
+		GUITexture image = Get<GUITexture> ("DornelioController");
+		Engine.SendMessage ("DornelioController", "buttonReady", "x,http://ads.example/missing.png");
+		Frames (151);
+		Assert.Null (image.texture);
 		Engine.SendMessage ("DornelioController", "buttonReady", "x,http://ads.example/banner.png");
 		Frames (151);
-		GUITexture image = Get<GUITexture> ("DornelioController");
 		Assert.Equal (200, image.texture.width);
 		Engine.Touch (400, 600, TouchPhase.Began);
 		Frames (1);

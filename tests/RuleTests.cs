@@ -203,6 +203,7 @@ public class RuleTests : GameTest {
 		Assert.Equal (AmoAdController.BUTTON_STATUS.CANCEL, amoAd.buttonStatus);
 		Frames (1);
 		Assert.Equal (AmoAdController.BUTTON_STATUS.UP, amoAd.buttonStatus);
+		Assert.False (Logged ("[AMoAd] trigger"));
 	}
 
 	[Fact]

@@ -150,6 +150,9 @@ namespace UnityEngine {
 
 		public Texture2D texture { get { return Texture2D.FromPNG (Body ?? new byte[0], "www"); } }
 
+		/// <summary>Null when the request succeeded.</summary>
+		public string error { get { return Body == null ? request.Exception?.InnerException.Message ?? "timed out" : null; } }
+
 		/// <summary>Blocks until the request has its answer, or has failed.</summary>
 		internal bool Wait () {
 			Task.WaitAny (request);
