@@ -189,15 +189,15 @@ public class GamePlayManager : MonoBehaviour
 		string platform = string.Empty;
 		string gamefeatMediaID = string.Empty;
 		string amoadMediaID = string.Empty;
+		int flag;
 		platform = "and";
 		gamefeatMediaID = setting.gameFeatAndroidMediaID;
 		amoadMediaID = setting.amoAdAndroidGuidanceID;
 		string url = "http://ads.example/ad/" + setting.appID + "/applipromotion_" + platform + "_" + amoadMediaID + "_v" + setting.appVersion + ".txt";
 		WWW www = new WWW(url);
 		yield return www;
-		// A response other than a plain integer makes int.Parse throw. This ends the coroutine
-		// before isGetPresent is set and before any button is shown.
-		if( www.text != string.Empty && int.Parse( www.text ) == 1 )
+		// A response other than a plain integer counts as 0, so its button stays hidden.
+		if( www.text != string.Empty && int.TryParse( www.text, out flag ) && flag == 1 )
 		{
 			appSetting.isPresentAmoAdWall = true;
 		}
@@ -206,7 +206,7 @@ public class GamePlayManager : MonoBehaviour
 		www = new WWW(url);
 		yield return www;
 		Debug.Log(url);
-		if( www.text != string.Empty && int.Parse( www.text ) == 1 )
+		if( www.text != string.Empty && int.TryParse( www.text, out flag ) && flag == 1 )
 		{
 			appSetting.isPresentGamefeatWall = true;
 		}

@@ -126,15 +126,14 @@ public class RuleTests : GameTest {
 	}
 
 	[Fact]
-	public void Promotion_BodyThatIsNoIntegerEndsTheDownload () {
+	public void Promotion_BodyThatIsNoIntegerCountsAsZero () {
 		Promotion ("x", "1");
 		Launch ();
 		Frames (1);
-		Assert.IsType<FormatException> (Assert.Single (Engine.Errors));
-		Engine.Errors.Clear ();
-		Assert.Equal (1, Requests);
-		Assert.False (Get<AppSetting> ("AppSetting").isGetPresent);
-		Assert.False (Shown ("WallButton1"));
+		Assert.Equal (2, Requests);
+		Assert.True (Get<AppSetting> ("AppSetting").isGetPresent);
+		Assert.True (Shown ("WallButton1"));
+		Assert.False (Shown ("WallButton2"));
 	}
 
 	[Fact]
