@@ -215,6 +215,7 @@ public class MissionData
 					{
 						isClear = true;
 						MissionList[i].isCleared = true;
+						runSpeedLevel ++;
 					}
 				break;
 				}

@@ -264,6 +264,8 @@ public class JobTests : GameTest {
 		Assert.Equal (GamePlayManager.GAME_STATE.TITLE, Manager.GameState);
 		Assert.True (Shown ("StartButton"));
 		Assert.Equal ("icon_speed_2", Sprite ("SpeedLevel"));
+		Score.AddLength ();
+		Assert.Equal (0.23f, Score.RunLength);
 	}
 
 	[Fact]
