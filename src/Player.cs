@@ -217,7 +217,7 @@ public class Player : MonoBehaviour
             }
             // The step is per frame, not scaled by deltaTime, so speed depends on frame rate.
             transform.position = new Vector3(transform.position.x + vx,transform.position.y,transform.position.z);
-            Toy.transform.position = new Vector3(transform.position.x + vx,Toy.transform.position.y,Toy.transform.position.z);
+            Toy.transform.position = new Vector3(transform.position.x,Toy.transform.position.y,Toy.transform.position.z);
         }
 	}
 

@@ -200,7 +200,9 @@ public class JobTests : GameTest {
 		Assert.Equal (2.1f, Score.RunLength, 3);
 		Assert.Equal (new[] { "0", "1", "2" }, new[] { "Score1", "Score2", "Score3" }.Select (Sprite));
 		Engine.Hold (640, 600);
-		Frames (3);
+		Frames (1);
+		Assert.Equal (1f, GameObject.Find ("Toy").transform.position.x);
+		Frames (2);
 		Assert.Equal (1.5f, Cat.transform.position.x);
 		Assert.Equal (1.5f, GameObject.Find ("Toy").transform.position.x);
 		Engine.Release ();
