@@ -104,17 +104,12 @@ public class SoundManager : MonoBehaviour {
 
 		AudioSource source = GetAudioSource(channel);
 		source.volume = value;
-		
-		PlaySound (channel);
 	}
 	
 	public void StopSound(SOUND_CHANNEL channel){
 
 		AudioSource source = GetAudioSource(channel);
 		source.Stop ();
-
-		// Stop then play again; with the flag on, the sound restarts right away.
-		PlaySound (channel);
 	}
 	
 	public void PlaySound(SOUND_CHANNEL channel){

@@ -60,6 +60,8 @@ public class JobTests : GameTest {
 		Tap ("BGMButton");
 		Assert.Equal ("BGM_ON", Sprite ("BGMButton"));
 		Assert.True (BGM.isPlaying);
+		Get<SoundManager> ("SoundManager").StopSound (SoundManager.SOUND_CHANNEL.SOUND);
+		Assert.False (BGM.isPlaying);
 		Tap ("SEButton");
 		Assert.Equal ("SE_OFF", Sprite ("SEButton"));
 		Assert.Equal (0, PlayerPrefs.GetInt ("SE"));
