@@ -1,8 +1,12 @@
 using UnityEngine;
 using System.Collections;
+using System.IO;
 
 public class ResultButtonManager : MonoBehaviour
 {
+    // The last screenshot shown, destroyed when the next one replaces it.
+    private Texture2D screenShot;
+
     void Start() {
         // The run's distance is added to the total once, before the missions are checked.
         GameObject.Find("ScoreManager").GetComponent<ScoreManager>().Save();
@@ -30,11 +34,15 @@ public class ResultButtonManager : MonoBehaviour
         Singleton<SysemTwitter>.I.GetAccessToken(GameObject.Find("PinCode").GetComponent<UILabel>().text);
     }
 
-    public void OnClick_LineButton() {
+    public IEnumerator OnClick_LineButton() {
         // スクリーンショットを撮影
+        // The screen can be read only once the frame is drawn.
+        yield return new WaitForEndOfFrame();
         Texture2D texture = new Texture2D(Screen.width, Screen.height, TextureFormat.ARGB32, false);
         texture.ReadPixels(new Rect(0, 0, Screen.width, Screen.height), 0, 0);
         texture.Apply();
+        Destroy(screenShot);
+        screenShot = texture;
         GameObject.Find("Texture").GetComponent<UITexture>().mainTexture = texture;        
         if (Singleton<SysemTwitter>.I.PostTweetMedia("te123", texture.EncodeToPNG())) {
             // シェアのお礼：次のプレイは魚が増える
@@ -60,11 +68,13 @@ public class ResultButtonManager : MonoBehaviour
     }
 
     public IEnumerator TwitterPost() {
-        Application.CaptureScreenshot("ScreenShot.png");
-        // Waiting for the end of the frame gives the capture time to happen before its file path
-        // is used.
-        yield return new WaitForEndOfFrame();
         string textureUrl = Application.persistentDataPath + "/ScreenShot.png";
+        // The capture is written after the frame ends, so the post waits for this call's file.
+        File.Delete(textureUrl);
+        Application.CaptureScreenshot("ScreenShot.png");
+        while (!File.Exists(textureUrl)) {
+            yield return null;
+        }
         SocialPost.twitter( "test iphone", textureUrl);
     }
 }

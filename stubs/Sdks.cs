@@ -50,7 +50,7 @@ public static class APUnityPlugin {
 
 public static class SocialPost {
 	public static void twitter (string text, string imagePath) {
-		Engine.Log ("[SocialPost] twitter: " + text + " " + imagePath);
+		Engine.Log ("[SocialPost] twitter: " + text + " " + imagePath + (File.Exists (imagePath) ? "" : " (no image there)"));
 	}
 }
 

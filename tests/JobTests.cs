@@ -435,13 +435,15 @@ public class JobTests : GameTest {
 		Assert.False (Shown ("PopupWindow"));
 		Assert.True (Logged ("[Twitter] signed in"));
 		Tap ("LineButton");
-		Assert.Equal (640, Get<UITexture> ("Texture").mainTexture.width);
+		Frames (1);
+		Assert.Equal (Color.black, ((Texture2D)Get<UITexture> ("Texture").mainTexture).GetPixel (639, 1135));
 		Assert.True (File.Exists (Path.Combine (Application.persistentDataPath, "tweet.png")));
 		Assert.True (SaveManager.GetBool ("SHARED"));
 		ResultButtonManager result = Get<ResultButtonManager> ("ResultManager");
 		result.StartCoroutine (result.TwitterPost ());
-		Frames (1);
+		Frames (2);
 		Assert.True (Logged ("[SocialPost] twitter: test iphone " + Application.persistentDataPath + "/ScreenShot.png"));
+		Assert.False (Logged ("(no image there)"));
 		Assert.True (File.Exists (Path.Combine (Application.persistentDataPath, "ScreenShot.png")));
 	}
 }

@@ -1,7 +1,7 @@
 // Stand-in for the Unity player's loop, for the host example and the tests: it loads a level from
 // the level table (Levels.cs), runs frames (Awake, Start, Update, coroutines, trigger overlaps,
-// OnGUI, then Destroy and level loads at the frame's end), takes touches and taps, and sends the
-// messages that a native plugin or the operating system would send.
+// OnGUI and the frame's end, then the screenshot, Destroy and level loads), takes touches and
+// taps, and sends the messages that a native plugin or the operating system would send.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -38,6 +38,10 @@ namespace UnityEngine {
 		public static bool Echo;
 		public static string Level;
 		internal static string NextLevel;
+		/// <summary>Set from OnGUI to the frame's end: the frame is being drawn and its pixels can be read.</summary>
+		internal static bool Rendering;
+		/// <summary>Where Application.CaptureScreenshot writes, once the frame has ended.</summary>
+		internal static string Screenshot;
 
 		public static List<GameObject> Objects { get { return objects ?? (objects = new List<GameObject> ()); } }
 		public static List<Touch> Touches { get { return touches ?? (touches = new List<Touch> ()); } }
@@ -88,11 +92,17 @@ namespace UnityEngine {
 			Triggers ();
 			Drawn.Clear ();
 			GUI.color = Color.white;
+			Rendering = true;
 			foreach (Behaviour b in Behaviours ()) {
 				if (b.started && b.enabled && Live (b.gameObject)) Call (b, "OnGUI", null);
 			}
 			foreach (Routine r in Routines.ToArray ()) {
 				if (r.wait is WaitForEndOfFrame) Step (r);
+			}
+			Rendering = false;
+			if (Screenshot != null) {
+				System.IO.File.WriteAllBytes (Screenshot, new Texture2D (Screen.width, Screen.height).EncodeToPNG ());
+				Screenshot = null;
 			}
 			TearDown ();
 			Touches.Clear ();
@@ -281,7 +291,9 @@ namespace UnityEngine {
 			}
 			if (m == null) return false;
 			try {
-				m.Invoke (c, m.GetParameters ().Length == 1 ? new object[] { arg } : null);
+				// As in Unity, a message whose method is a coroutine starts it.
+				IEnumerator routine = m.Invoke (c, m.GetParameters ().Length == 1 ? new object[] { arg } : null) as IEnumerator;
+				if (routine != null) StartCoroutine ((MonoBehaviour)c, routine);
 			} catch (TargetInvocationException e) {
 				Error (e.InnerException);
 			}

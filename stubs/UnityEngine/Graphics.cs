@@ -35,11 +35,23 @@ namespace UnityEngine {
 			Pixels[i + 3] = (byte)(color.a * 255f);
 		}
 
+		public Color GetPixel (int x, int y) {
+			int i = (y * width + x) * 4;
+			return new Color (Pixels[i] / 255f, Pixels[i + 1] / 255f, Pixels[i + 2] / 255f, Pixels[i + 3] / 255f);
+		}
+
 		public void Apply () {
 		}
 
-		/// <summary>The stand-in screen has nothing drawn on it, so the block read is black.</summary>
+		/// <summary>
+		/// The stand-in screen has nothing drawn on it, so the block read is black. As in Unity, a read
+		/// outside the drawing of a frame is refused and leaves the texture as it was.
+		/// </summary>
 		public void ReadPixels (Rect source, int destX, int destY, bool recalculateMipMaps = true) {
+			if (!Engine.Rendering) {
+				Engine.Log ("[Engine] ReadPixels outside the drawing of a frame: nothing read");
+				return;
+			}
 			for (int y = 0; y < (int)source.height && destY + y < height; y++) {
 				for (int x = 0; x < (int)source.width && destX + x < width; x++) {
 					SetPixel (destX + x, destY + y, Color.black);

@@ -33,10 +33,9 @@ namespace UnityEngine {
 			Engine.NextLevel = name;
 		}
 
-		/// <summary>Nothing is rendered here, so the shot is a blank PNG of the screen's size.</summary>
+		/// <summary>Nothing is rendered here, so the shot, written when the frame has ended, is a blank PNG of the screen's size.</summary>
 		public static void CaptureScreenshot (string filename) {
-			byte[] png = new Texture2D (Screen.width, Screen.height).EncodeToPNG ();
-			File.WriteAllBytes (Path.Combine (persistentDataPath, filename), png);
+			Engine.Screenshot = Path.Combine (persistentDataPath, filename);
 		}
 	}
 
