@@ -24,7 +24,7 @@ public class FadeManager {
 
     public FadeManager() {
         if (FadeoutTexture == null) {
-            FadeoutTexture = new Texture2D(Screen.width, Screen.height,TextureFormat.RGB24, false);
+            FadeoutTexture = new Texture2D(1, 1,TextureFormat.RGB24, false);
             FadeoutTexture.SetPixel(0, 0,Color.white);
             FadeoutTexture.Apply();
         }

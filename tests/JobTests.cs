@@ -238,8 +238,8 @@ public class JobTests : GameTest {
 		Hit ("Untagged");
 		Until (() => Manager.GameState == GamePlayManager.GAME_STATE.GAME_OVER, 70);
 		Assert.False (Cat.isMove);
-		Frames (20);
-		Assert.Contains (Engine.Drawn, d => d.color.a > 0.5f && d.color.r == 0f);
+		Frames (45);
+		Assert.Contains (Engine.Drawn, d => Math.Abs (d.color.a - 0.75f) < 0.01f && d.color.r == 0f);
 		Assert.True (GameObject.Find ("EnemyMove").transform.position.z < 5f);
 		Until (() => Engine.Level == "Result", 20);
 	}
@@ -323,6 +323,8 @@ public class JobTests : GameTest {
 		fade.StartFadeout (0f, 1f, 1f, "Mission");
 		Frames (15);
 		Assert.Equal (0.5f, Engine.Drawn.Last ().color.a, 2);
+		Texture2D overlay = (Texture2D)Engine.Drawn.Last ().texture;
+		Assert.Equal (Color.white, overlay.GetPixel (overlay.width - 1, overlay.height - 1));
 		Until (() => Engine.Level == "Mission", 20);
 		fade.StartFadeout (1f, 0f, 1f, string.Empty);
 		int done = Enumerable.Range (0, 40).Count (i => fade.Update ());

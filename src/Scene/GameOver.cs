@@ -32,9 +32,8 @@ namespace Scene {
 			GameObject.Find("Player").GetComponent<Player>().isMove = false;
 		}
 		public void Update(){
-			// Fixed step per frame, not per second, so the fade takes about 34 frames and ignores
-			// FadeTime.
-			FadeAlpha += 0.03f;
+			// Steps by the frame's time, so the fade takes FadeTime seconds.
+			FadeAlpha += Time.deltaTime / FadeTime;
 
 			// Keeps incrementing GameState on every frame while alpha stays at or above 1.
 			if(FadeAlpha >= 1){
