@@ -28,7 +28,7 @@ public class Enemy : MonoBehaviour
 	private Bullet    bulletScript		= null;
 	
 	private GamePlayManager gameManager	= null;
-	private ScoreManager lenght			= null;
+	private ScoreManager length			= null;
 	
 	public Player PlayerObject
 	{
@@ -70,11 +70,11 @@ public class Enemy : MonoBehaviour
 	{
 		get
 		{
-			if( lenght == null )
+			if( length == null )
 			{
-				lenght = GameObject.Find( "ScoreManager" ).GetComponent<ScoreManager>();
+				length = GameObject.Find( "ScoreManager" ).GetComponent<ScoreManager>();
 			}
-			return lenght;
+			return length;
 		}
 	}
 	
@@ -178,14 +178,14 @@ public class Enemy : MonoBehaviour
 	
 	void Shot()
 	{
-		int fishRateArray = SHOT_FISH_RATE_ARRAY[difficult];
+		int fishRate = SHOT_FISH_RATE_ARRAY[difficult];
 		if (isFishUp)
 		{
-			fishRateArray += 3;
+			fishRate += 3;
 		}
 		// Random.Range with ints excludes the maximum, so the roll is 0..98. A rate of 10 gives 10
 		// chances in 99, and the shared bonus adds 3 more.
-		bool fishFlag = Random.Range (0, 99) < fishRateArray ? true : false;
+		bool fishFlag = Random.Range (0, 99) < fishRate;
 		if( PlayerObject.isFever )
 		{
 			fishFlag = true;
@@ -201,7 +201,7 @@ public class Enemy : MonoBehaviour
 			StartFishNum--;
 		}
 		
-		GameObject _prefab;
+		GameObject shot;
 		// A gold fish replaces the normal shot every 200 m of run length (200, 400, ...). It
 		// outranks fever and forced fish, and it is sent with shotFlag 0.
 		if( GoldFishLength <= Length.RunLength )
@@ -209,38 +209,38 @@ public class Enemy : MonoBehaviour
 			// Only one threshold advances per shot, so a long gap between shots still yields one
 			// gold fish per shot until it catches up.
 			GoldFishLength += 200;
-			_prefab = Instantiate(	GoldFishPrefab, 
+			shot = Instantiate(	GoldFishPrefab, 
 			                      	new Vector3( transform.position.x,transform.position.y + 1.3f,transform.position.z - 1.5f ), 
 		                        	transform.rotation 
 			           			) as GameObject;
 			shotFlag = 0;
-			_prefab.transform.Rotate( new Vector3(90f,0f,0f) );
+			shot.transform.Rotate( new Vector3(90f,0f,0f) );
 		}
 		else if( fishFlag )
 		{
-			_prefab = Instantiate(	fishPrefab, 
+			shot = Instantiate(	fishPrefab, 
 			                      	new Vector3( transform.position.x,transform.position.y + 1.3f,transform.position.z - 1.5f ), 
 		                        	transform.rotation 
 			           			) as GameObject;
-			_prefab.transform.Rotate( new Vector3(90f,0f,0f) );
+			shot.transform.Rotate( new Vector3(90f,0f,0f) );
 		}
 		else
 		{
-			_prefab = Instantiate(	bulletPrefab, 
+			shot = Instantiate(	bulletPrefab, 
 			                      	new Vector3( transform.position.x,transform.position.y + 1.5f,transform.position.z - 1.5f ), 
 		                        	transform.rotation 
 			           			) as GameObject;
-			_prefab.transform.Rotate( new Vector3(-45f,0f,0f) );
+			shot.transform.Rotate( new Vector3(-45f,0f,0f) );
 		}
 		
-		_prefab.GetComponent<Bullet>().Shot( shotFlag , shotRoute );
+		shot.GetComponent<Bullet>().Shot( shotFlag , shotRoute );
 	}
 	
 	void MoveAction()
 	{
 		// The enemy moves along z toward the player, 1/12 unit per frame. The speed depends on
 		// frame rate because it is not scaled by deltaTime.
-		float nextY = transform.position.z - MOVE_SPEED;
+		float nextZ = transform.position.z - MOVE_SPEED;
 		float moveDest;
 		if( GameManager.GameState == GamePlayManager.GAME_STATE.ENEMY_MOVE )
 		{
@@ -251,9 +251,9 @@ public class Enemy : MonoBehaviour
 			moveDest = THIRD_POSITION;
 		}
 		
-		if(nextY <= moveDest)
+		if(nextZ <= moveDest)
 		{
-			nextY = moveDest;
+			nextZ = moveDest;
 			if( GameManager.GameState == GamePlayManager.GAME_STATE.ENEMY_MOVE )
 			{
 				// Stepping the enum from ENEMY_MOVE gives STAGE_2ND. This only happens when the
@@ -262,7 +262,7 @@ public class Enemy : MonoBehaviour
 			}
 		}
 		
-		transform.position = new Vector3 (transform.position.x, transform.position.y, nextY);
+		transform.position = new Vector3 (transform.position.x, transform.position.y, nextZ);
 	}
 	
 	void OpeningAnimation()
