@@ -100,7 +100,7 @@ public class SoundManager : MonoBehaviour {
 		PlaySound (channel);
 	}
 
-	public void SetVolumn(SOUND_CHANNEL channel, float value){
+	public void SetVolume(SOUND_CHANNEL channel, float value){
 
 		AudioSource source = GetAudioSource(channel);
 		source.volume = value;

@@ -56,7 +56,7 @@ public class lobiController : MonoBehaviour {
 	/// </summary>
 	public void OnApplicationPause (bool pauseStatus) {
 		if (pauseStatus) {
-			StopRecoding();
+			StopRecording();
 		} else {
 		}
 	}
@@ -100,11 +100,11 @@ public class lobiController : MonoBehaviour {
 		LobiRankingBridge.PresentRanking();
 	}
 	
-	public void PrsentProfile () {
+	public void PresentProfile () {
 		LobiCoreBridge.PresentProfile();
 	}
 	//Lobrec
-	public void StartRecoding () {
+	public void StartRecording () {
 		Debug.Log (isRec + ":" + isUseRecMic +":" + isUseRecCamera);
 		// Does nothing unless isRec is true; the camera and mic flags are applied only here, when
 		// capture starts.
@@ -129,7 +129,7 @@ public class lobiController : MonoBehaviour {
 		}
 	}
 	
-	public void StopRecoding () {
+	public void StopRecording () {
 		if (isRec == true) {
 			LobiRecBridge.StopCapturing();
 		}

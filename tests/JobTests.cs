@@ -385,13 +385,13 @@ public class JobTests : GameTest {
 		Lobi.SendRanking ("run", 30);
 		Lobi.GetRanking ("run");
 		Lobi.GetRankingList ("run");
-		Lobi.PrsentProfile ();
+		Lobi.PresentProfile ();
 		Lobi.PresentLobiPost ("t", "d", 5, "c");
 		Assert.True (Logged ("Success: run 30,10"));
 		Assert.True (Logged ("[Lobi] shows the profile"));
 		Assert.True (Logged ("[LobiRec] shows the post page: t, d, 5, c"));
 		Lobi.setRecFlag (true);
-		Lobi.StartRecoding ();
+		Lobi.StartRecording ();
 		Engine.Pause (true);
 		Assert.True (Logged ("[LobiRec] Capturing True"));
 		Assert.True (Logged ("[LobiRec] Capturing False"));

@@ -218,14 +218,14 @@ public class RuleTests : GameTest {
 		Assert.True (Lobi.getRecFlag ());
 		Assert.True (Lobi.getRecCameraFlag ());
 		Assert.False (Lobi.getRecMicFlag ());
-		Lobi.StartRecoding ();
+		Lobi.StartRecording ();
 		Assert.True (Logged ("[LobiRec] LiveWipeStatus InCamera"));
 		Assert.True (Logged ("[LobiRec] WipePositionX 220"));
 		Assert.True (Logged ("[LobiRec] MicEnable False"));
 		Lobi.setRecFlag (false);
 		Engine.Lines.Clear ();
-		Lobi.StartRecoding ();
-		Lobi.StopRecoding ();
+		Lobi.StartRecording ();
+		Lobi.StopRecording ();
 		Assert.False (Logged ("Capturing"));
 	}
 }

@@ -61,7 +61,7 @@ namespace Scene {
             // Recording starts only when the device reports support, otherwise the game runs
             // unrecorded.
             if (controller.isRecSupport()) {
-                controller.StartRecoding();
+                controller.StartRecording();
             }
         }
 
