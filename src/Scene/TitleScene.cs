@@ -46,14 +46,12 @@ namespace Scene {
 
             GameObject.Find("ScoreManager").GetComponent<ScoreManager>().Initialize();
 
-            SoundManager sManager = GameObject.Find("SoundManager").GetComponent<SoundManager>();
-
             gameManager.SetTitleBGM();
-            sManager.PlaySound(SoundManager.SOUND_CHANNEL.SOUND);
+            soundManager.PlaySound(SoundManager.SOUND_CHANNEL.SOUND);
 
             // Midnight today, so day differences compare whole dates.
             DateTime now = new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day, 0, 0, 0);
-            string nStr = SaveManager.GetString(ENTRY_NOTIFICATION);
+            string entryDay = SaveManager.GetString(ENTRY_NOTIFICATION);
             // Reminder target is 20:00 tomorrow, e.g. opened at 15:00 gives 29 hours ahead.
             DateTime entryNotify = now.AddDays(1);
             entryNotify = entryNotify.AddHours(20);
@@ -62,13 +60,13 @@ namespace Scene {
 
 
             // No saved entry date means reminders have never been scheduled, so schedule now.
-            if (nStr == string.Empty) {
+            if (entryDay == string.Empty) {
                 isDay = true;
             }else {
-                DateTime push = DateTime.ParseExact(nStr, "yyyy-MM-dd", null);
-                DateTime dt1 = new DateTime(push.Year, push.Month, push.Day, 0, 0, 0);
+                DateTime push = DateTime.ParseExact(entryDay, "yyyy-MM-dd", null);
+                DateTime pushDay = new DateTime(push.Year, push.Month, push.Day, 0, 0, 0);
                 // Reschedules once at least two days have passed since the last scheduling date.
-                TimeSpan span = now - dt1.AddDays(2);
+                TimeSpan span = now - pushDay.AddDays(2);
 
                 if (span.TotalSeconds >= 0) {
                     isDay = true;
@@ -84,8 +82,8 @@ namespace Scene {
 
             if (sellDay != string.Empty) {
                 DateTime push = DateTime.ParseExact(sellDay, "yyyy-MM-dd", null);
-                DateTime dt1 = new DateTime(push.Year, push.Month, push.Day, 0, 0, 0);
-                TimeSpan span = now - dt1;
+                DateTime pushDay = new DateTime(push.Year, push.Month, push.Day, 0, 0, 0);
+                TimeSpan span = now - pushDay;
 
                 // Sale display applies only on the recorded day itself.
                 if (span.TotalSeconds == 0) {
