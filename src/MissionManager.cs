@@ -78,9 +78,9 @@ public class MissionManager : MonoBehaviour
 
         // Mission objects are named "Mission01" to "Mission21". If any of them is missing, Find
         // returns null and this loop throws.
-        for (int i = 1; i <= 21; ++i) {
-            GameObject tmp = GameObject.Find("Mission" + i.ToString("00"));
-            tmp.GetComponent<BoxCollider>().enabled = false;
+        for (int i = 1; i <= MissionData.GetInstance().MissionNum; ++i) {
+            GameObject mission = GameObject.Find("Mission" + i.ToString("00"));
+            mission.GetComponent<BoxCollider>().enabled = false;
         }
     }
 
@@ -97,11 +97,10 @@ public class MissionManager : MonoBehaviour
         returnButton.GetComponent<UIButton>().enabled = true;
         
 
-        // Re-enables exactly the 21 colliders that OnClick_CostumeButton disabled. The count must
-        // stay in step with that loop.
-        for (int i = 1; i <= 21; ++i) {
-            GameObject tmp = GameObject.Find("Mission" + i.ToString("00"));
-            tmp.GetComponent<BoxCollider>().enabled = true;
+        // Re-enables the colliders that OnClick_CostumeButton disabled.
+        for (int i = 1; i <= MissionData.GetInstance().MissionNum; ++i) {
+            GameObject mission = GameObject.Find("Mission" + i.ToString("00"));
+            mission.GetComponent<BoxCollider>().enabled = true;
         }
     }
 
