@@ -110,7 +110,7 @@ public class AmoAdController : MonoBehaviour {
 	private IEnumerator RequestWWW (string[] message) {
 		// message[1] is used as the image URL, so the comma-separated message from buttonReady
 		// needs at least two fields.
-		request = new WWW (message [1].ToString());
+		request = new WWW (message [1]);
 		yield return request;
 		if (request.error != null) {
 			yield break;
@@ -128,10 +128,10 @@ public class AmoAdController : MonoBehaviour {
 	
 	public void buttonReady (string message) {
 
-		  string[] array = message.Split(new char[] {','});
+		  string[] fields = message.Split(new char[] {','});
 		  Debug.Log("message:"+message);
 		
-			StartCoroutine(RequestWWW(array));
+			StartCoroutine(RequestWWW(fields));
 	}
 	
 	public void PresentImageButton (float x, float y) {

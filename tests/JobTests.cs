@@ -1,4 +1,4 @@
-// One test for each job of the game (../shared/scope.md), played as a player would.
+// One test for each thing the game does, played as a player would.
 using System;
 using System.IO;
 using System.Linq;
