@@ -14,7 +14,7 @@ public class Stage : MonoBehaviour {
 
     void Update() {
         Material material = this.gameObject.renderer.material;
-        material.SetTextureOffset("_MainTex", new Vector2(uv.x, uv.y));
+        material.SetTextureOffset("_MainTex", uv);
         uv -= scroll;
 
         // Keeps the horizontal offset in -1 to 1; the vertical offset is left unbounded.
